@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -51,9 +52,9 @@ namespace ReadHID
                 // Encoding.Default is the system ANSI code page, so non-ASCII text is encoded
                 // according to the machine's settings.
                 byte[] sendbuf = Encoding.Default.GetBytes(SSID);
-                // The destination is the limited broadcast address on port 23333, the same port
-                // the socket is bound to.
-                IPEndPoint remote = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 23333);
+                // The destination address is the UdpAddress setting in App.config (shipped as the
+                // limited broadcast address), on port 23333, the same port the socket is bound to.
+                IPEndPoint remote = new IPEndPoint(IPAddress.Parse(ConfigurationManager.AppSettings["UdpAddress"]), 23333);
                 Client.Send(sendbuf, sendbuf.Length, remote);
 
             } catch (Exception e) {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using Update.Models;
-using Update.Service;
+using LanleVel.Controls.Draw.Helper;
 
 namespace Update
 {
@@ -55,7 +55,7 @@ namespace Update
             }
             catch (Exception E)
             {
-                LogService.WriteLog("获取版本号出错:" + E.StackTrace);
+                LogHelper.WriteLog("获取版本号出错:" + E.StackTrace);
             }
         }
     }

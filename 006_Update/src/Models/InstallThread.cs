@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using Update.Service;
+using LanleVel.Controls.Draw.Helper;
 
 namespace Update.Models
 {
@@ -65,7 +65,7 @@ namespace Update.Models
             }
             catch (Exception E)
             {
-                LogService.WriteLog("注册安装包出错:" + E.StackTrace + "\n出错原因:" + E.Message);
+                LogHelper.WriteLog("注册安装包出错:" + E.StackTrace + "\n出错原因:" + E.Message);
                 if (this.thread != null)
                 {
                     this.thread = null;

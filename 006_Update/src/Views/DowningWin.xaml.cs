@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Update.Models;
-using Update.Service;
 using System.Diagnostics;
 using System.IO;
 

@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Update.Models;
 using System.Diagnostics;
-using Update.Service;
 
 namespace Update.Views
 {
