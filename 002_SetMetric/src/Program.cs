@@ -26,8 +26,9 @@ namespace SetMetric
                 // persistent route is added.
                 proc.StandardInput.WriteLine("route delete 0.0.0.0 mask 0.0.0.0 " + gateway);
                 proc.StandardInput.WriteLine("route -p add 192.168.0.0 mask 255.255.0.0 " + gateway);
-            // The timeout is in milliseconds.
-            proc.WaitForExit(3);
+            // Closing the input ends PowerShell once it has run both commands.
+            proc.StandardInput.Close();
+            proc.WaitForExit();
         }
     }
 }

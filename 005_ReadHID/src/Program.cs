@@ -36,8 +36,8 @@ namespace ReadHID
                         {
                             //拿到ssid
                             string ssid = Marshal.PtrToStringAnsi(pData);
-                            // The ssid text is placed into the "to" field as it is read.
-                            string msg = "{ \"eventid\":\"HID_GET_SSID\", \"from\":\"HID\", \"to\":\"" + ssid + "\"}";
+                            // Backslashes and quotes in the ssid are escaped for the JSON "to" field.
+                            string msg = "{ \"eventid\":\"HID_GET_SSID\", \"from\":\"HID\", \"to\":\"" + ssid.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"}";
                             Until.WriteLog(msg);
 
                             UDPHelper.SendUDPMessage(msg);

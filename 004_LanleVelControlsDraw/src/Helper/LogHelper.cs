@@ -22,11 +22,11 @@ namespace LanleVel.Controls.Draw.Helper
                 }
 
                 // Append mode keeps earlier messages from the same day.
-                sw = new StreamWriter(dir_path + "\\Bravevio_log.txt", true);
-
-                sw.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + ":" + msg);
-
-                sw.Close();
+                // The writer is closed even when writing the line throws.
+                using (sw = new StreamWriter(dir_path + "\\Bravevio_log.txt", true))
+                {
+                    sw.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + ":" + msg);
+                }
 
                 return true;
             }
