@@ -19,10 +19,11 @@ namespace ReadHID
                     Directory.CreateDirectory(filePath);
                 }
                 // One file per day, for example 2024-05-01.txt; append mode adds to that day's
-                // file.
-                StreamWriter sw = new StreamWriter(filePath + "\\" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt", true);
-                sw.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + ":" + msg);
-                sw.Close();
+                // file. The writer is closed even when writing the line throws.
+                using (StreamWriter sw = new StreamWriter(filePath + "\\" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt", true))
+                {
+                    sw.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + ":" + msg);
+                }
                 return true;
             }
             catch (Exception)
