@@ -45,13 +45,13 @@ namespace ReadHID
 
         }
 
-        public static void SendUDPMessage(string SSID)
+        public static void SendUDPMessage(string msg)
         {
             try {
 
                 // Encoding.Default is the system ANSI code page, so non-ASCII text is encoded
                 // according to the machine's settings.
-                byte[] sendbuf = Encoding.Default.GetBytes(SSID);
+                byte[] sendbuf = Encoding.Default.GetBytes(msg);
                 // The destination address is the UdpAddress setting in App.config (shipped as the
                 // limited broadcast address), on port 23333, the same port the socket is bound to.
                 IPEndPoint remote = new IPEndPoint(IPAddress.Parse(ConfigurationManager.AppSettings["UdpAddress"]), 23333);
