@@ -50,8 +50,8 @@ namespace Update.Views
             //正在下载，弹出确认关闭框
             if (DowingViewModel.IsDowning)
             {
-                CloseDowingTipWin Vm = new CloseDowingTipWin();
-                if (Vm.ShowDialog().Value)
+                CloseDowingTipWin tipWin = new CloseDowingTipWin();
+                if (tipWin.ShowDialog().Value)
                 {
                     this.Close();
                     HttpService.UpdateService.Instance.CancelDownload();
@@ -85,7 +85,7 @@ namespace Update.Views
                 {
                     if (File.Exists("C:\\Program Files (x86)\\GardeFen\\BravevioCamera\\BravevioCamera.exe"))
                     {
-                        Process p = Process.Start(new ProcessStartInfo() { FileName = "C:\\Program Files (x86)\\GardeFen\\BravevioCamera\\BravevioCamera.exe" });
+                        Process.Start(new ProcessStartInfo() { FileName = "C:\\Program Files (x86)\\GardeFen\\BravevioCamera\\BravevioCamera.exe" });
                     }
                 });
             }
