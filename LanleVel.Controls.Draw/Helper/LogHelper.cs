@@ -7,8 +7,6 @@ namespace LanleVel.Controls.Draw.Helper
     {
         public static bool WriteLog(string msg)
         {
-            StreamWriter sw = null; 
-
             try
             {
                 // Month and day are not zero-padded (the seventh of March gives "-3-7"), so folder
@@ -23,7 +21,7 @@ namespace LanleVel.Controls.Draw.Helper
 
                 // Append mode keeps earlier messages from the same day.
                 // The writer is closed even when writing the line throws.
-                using (sw = new StreamWriter(dir_path + "\\Bravevio_log.txt", true))
+                using (StreamWriter sw = new StreamWriter(dir_path + "\\Bravevio_log.txt", true))
                 {
                     sw.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + ":" + msg);
                 }
